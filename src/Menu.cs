@@ -136,7 +136,7 @@ public class Menu : MonoBehaviour
 		Title.GetComponent<Text>().font = textFont;
 		Title.GetComponent<Text>().fontSize = Screen.height / 7 - 10;
 
-        string path = @".\dir\options.txt";
+        string path = "./dir/options.txt";
         // Exactly three settings, in this order: 0 sounds, 1 effects volume, 2 resolution index.
         // More than three lines in options.txt overflow this array.
         opt = new int[3];
@@ -306,7 +306,7 @@ public class Menu : MonoBehaviour
 
             // Written in the same order and "NAME value" format that Start reads, so line position
             // keeps its meaning on the next launch.
-            path = @".\dir\options.txt";
+            path = "./dir/options.txt";
             StreamWriter sw = new StreamWriter(path);
             sw.WriteLine("SOUNDS " + opt[0]);
             sw.WriteLine("FX_SOUNDS " + opt[1]);
@@ -414,7 +414,7 @@ public class Menu : MonoBehaviour
 
         string password = "01110100100100010100001011001010000101";
 
-        string path = @".\dir\player.txt";
+        string path = "./dir/player.txt";
         using (StreamReader sr = File.OpenText(path))
         {
             string s = string.Empty;
@@ -589,7 +589,7 @@ public class Menu : MonoBehaviour
         TextToEdit.GetComponent<Text>().lineSpacing = 1;
 		TextToEdit.AddComponent<ContentSizeFitter>();
 
-        path = @".\dir\textBlock.txt";
+        path = "./dir/textBlock.txt";
         string str = string.Empty;
         int x = 0;
 
@@ -622,7 +622,7 @@ public class Menu : MonoBehaviour
         isInventoryActive = false;
         InventoryMenu.SetActive(false);
 
-        path = @".\dir\gameData.txt";
+        path = "./dir/gameData.txt";
         GeneratedObjects = new GameObject();
         GeneratedObjects.name = "GeneratedObjects";
         using (StreamReader sr = File.OpenText(path))
@@ -714,9 +714,10 @@ public class Menu : MonoBehaviour
                         // Fields are separated by spaces, so spaces inside note text are stored as
                         // underscores. SaveLevel converts them back the same way.
                         instObj.GetComponent<Notes>().text = tempwords[9].Replace("_", " ");
-                        // The note is given the pause panel and the inventory.
-                        instObj.GetComponent<Notes>().a = leftPanel;
-                        instObj.GetComponent<Notes>().b = InventoryMenu;
+                        // The note is given the pause panel, the inventory and the player.
+                        instObj.GetComponent<Notes>().BlockingPanelA = leftPanel;
+                        instObj.GetComponent<Notes>().BlockingPanelB = InventoryMenu;
+                        instObj.GetComponent<Notes>().Player = Player;
                     }
                 }
                 else
@@ -753,7 +754,7 @@ public class Menu : MonoBehaviour
     /// </summary>
     void SaveLevel()
     {
-        string path = @".\dir\gameData.txt";
+        string path = "./dir/gameData.txt";
         StreamWriter sw = new StreamWriter(path);
         GameObject temp = GameObject.Find("GeneratedObjects");
 
@@ -800,7 +801,7 @@ public class Menu : MonoBehaviour
         Destroy(temp);
 
         // position of main player
-        path = @".\dir\player.txt";
+        path = "./dir/player.txt";
         sw = new StreamWriter(path);
 
         // The "Player 1" header matches the loader's "Name count" format, with one data line
@@ -862,7 +863,7 @@ public class Menu : MonoBehaviour
             }
             else
             {
-                string path = @".\dir\textBlock.txt";
+                string path = "./dir/textBlock.txt";
                 StreamWriter sw = new StreamWriter(path);
                 // The notebook is written only here, on Escape. Leaving through the pause menu
                 // does not save it.

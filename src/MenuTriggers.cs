@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 /// <summary>
 /// Added to each generated menu button; these handlers only log pointer events.
 /// </summary>
-public class MenuTriggers : MonoBehaviour {
+public class MenuTriggers : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerClickHandler {
 
 	// Use this for initialization
 	void Start () {
