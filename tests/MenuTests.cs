@@ -69,7 +69,9 @@ public class MenuTests : GameTest
     [Fact]
     public void PauseContinuesOrSavesTheLevelAndLoadsItAgain()
     {
-        string level = ReadData("gameData.txt");
+        string level = ReadData("gameData.txt").Replace("4 0 6 0 90 0", "4 0 6 20 90 10");
+        WriteData("gameData.txt", level);
+        Host.Build();
         Run("click Play", "key Escape");
         Assert.Equal(0, Time.timeScale);
         Assert.False(Screen.lockCursor);
@@ -88,10 +90,10 @@ public class MenuTests : GameTest
         Assert.Null(GameObject.Find("GeneratedObjects"));
         Assert.Contains("[button] Play", Host.UiTexts());
         Assert.Equal("Player 1\n1 2 3 0 0 0\n", ReadData("player.txt"));
-        Assert.Equal(level.Replace("4 0 6 0 90", "5 0 7 0 90"), ReadData("gameData.txt"));
+        Assert.Equal(level.Replace("4 0 6 20 90", "5 0 7 20 90"), ReadData("gameData.txt"));
 
         Run("click Play", "key Escape", "click SAVE AND QUIT");
-        Assert.Equal(level.Replace("4 0 6 0 90", "5 0 7 0 90"), ReadData("gameData.txt"));
+        Assert.Equal(level.Replace("4 0 6 20 90", "5 0 7 20 90"), ReadData("gameData.txt"));
     }
 
     [Fact]

@@ -73,8 +73,6 @@ namespace UnityEngine
             }
             return copy;
         }
-
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
     }
 
     public class GameObject : Object
@@ -246,9 +244,10 @@ namespace UnityEngine
 
         public void LookAt(Transform target)
         {
-            if (target.position - position is Vector3 d && d.magnitude > 0f)
+            Vector3 direction = target.position - position;
+            if (direction.magnitude > 0f)
             {
-                rotation = Quaternion.LookRotation(d);
+                rotation = Quaternion.LookRotation(direction);
             }
         }
     }

@@ -11,9 +11,6 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
 
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-
-        public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
     public struct Vector3
@@ -91,10 +88,6 @@ namespace UnityEngine
         public static Quaternion LookRotation(Vector3 forward)
         {
             float m = forward.magnitude;
-            if (m == 0f)
-            {
-                return identity;
-            }
             return Euler((float)Math.Asin(-forward.y / m) * Deg, (float)Math.Atan2(forward.x, forward.z) * Deg, 0);
         }
 
@@ -120,7 +113,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Wrap(ex * Deg), Wrap(ey * Deg), Wrap(ez * Deg));
             }
-            set { this = Euler(value); }
         }
 
         static float Wrap(float a)
@@ -140,10 +132,6 @@ namespace UnityEngine
         public static Color black { get { return new Color(0, 0, 0); } }
         public static Color white { get { return new Color(1, 1, 1); } }
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
-        public static Color red { get { return new Color(1, 0, 0); } }
-        public static Color blue { get { return new Color(0, 0, 1); } }
-
-        public override string ToString() { return "RGBA(" + r.ToString("0.000") + ", " + g.ToString("0.000") + ", " + b.ToString("0.000") + ", " + a.ToString("0.000") + ")"; }
     }
 
     public struct Rect

@@ -41,7 +41,7 @@ namespace UnityEngine.UI
 
     public struct ColorBlock
     {
-        public Color normalColor, highlightedColor, pressedColor, disabledColor;
+        public Color highlightedColor;
     }
 
     public class Button : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerClickHandler
@@ -56,7 +56,7 @@ namespace UnityEngine.UI
         }
 
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-        public ColorBlock colors = new ColorBlock { normalColor = Color.white, highlightedColor = Color.white, pressedColor = Color.gray, disabledColor = Color.gray };
+        public ColorBlock colors;
 
         public void OnPointerEnter(PointerEventData eventData) { }
 
