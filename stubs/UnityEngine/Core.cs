@@ -24,12 +24,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             var map = new Dictionary<Object, Object>();
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            GameObject copy = Copy(source, map);
-            copy.name = source.name + "(Clone)";
-            copy.transform.parent = parent;
-            copy.transform.localPosition = source.transform.localPosition;
-            copy.transform.localRotation = source.transform.localRotation;
+            Copy((GameObject)(Object)original, parent, map).name = original.name + "(Clone)";
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
             {
                 for (Type t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
@@ -48,9 +43,10 @@ namespace UnityEngine
             return (T)map[original];
         }
 
-        static GameObject Copy(GameObject source, Dictionary<Object, Object> map)
+        static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(source.name);
+            copy.transform.parent = parent;
             copy.layer = source.layer;
             copy.SetActive(source.activeSelf);
             map[source] = copy;
@@ -58,6 +54,8 @@ namespace UnityEngine
             {
                 copy.AddComponent<RectTransform>().sizeDelta = rect.sizeDelta;
             }
+            copy.transform.localPosition = source.transform.localPosition;
+            copy.transform.localRotation = source.transform.localRotation;
             copy.transform.localScale = source.transform.localScale;
             map[source.transform] = copy.transform;
             foreach (Component c in source.components.Where(c => !(c is Transform)))
@@ -66,10 +64,7 @@ namespace UnityEngine
             }
             foreach (Transform child in source.transform)
             {
-                GameObject childCopy = Copy(child.gameObject, map);
-                childCopy.transform.parent = copy.transform;
-                childCopy.transform.localPosition = child.localPosition;
-                childCopy.transform.localRotation = child.localRotation;
+                Copy(child.gameObject, copy.transform, map);
             }
             return copy;
         }
