@@ -25,12 +25,11 @@ public class DoorOpen : MonoBehaviour
         // on the object.
         this.gameObject.AddComponent<AudioSource>();
         GetComponent<AudioSource>().volume = volume;
-        // The fallback to this object's Animator runs only when animator is set and animator2 is
-        // not.
-        if (animator != null && animator2 == null)
+        // Falls back to this object's Animator when none is assigned.
+        if (animator == null)
         {
             animator = GetComponent<Animator>();
-            if (animator != null && animator2 == null)
+            if (animator == null)
             {
                 Debug.LogError("No animator component on this script!", gameObject);
             }
@@ -91,7 +90,8 @@ public class DoorOpen : MonoBehaviour
 
     void Update()
     {
-        if (Lock)
+        // Only the door the player stands at takes the keypad.
+        if (Lock && dnu)
         {
             // Checked before the digit keys, so a digit pressed in the same frame as Return lands
             // in the cleared input.

@@ -428,7 +428,7 @@ public class Menu : MonoBehaviour
                     string temp = sr.ReadLine();
                     string[] tempwords = temp.Split(' ');
                     Player.transform.position = new Vector3(float.Parse(tempwords[0]), float.Parse(tempwords[1]), float.Parse(tempwords[2]));
-                    Player.transform.rotation = new Quaternion(float.Parse(tempwords[3]), float.Parse(tempwords[4]), float.Parse(tempwords[5]), 0);
+                    Player.transform.eulerAngles = new Vector3(float.Parse(tempwords[3]), float.Parse(tempwords[4]), float.Parse(tempwords[5]));
                 }
             }
         }
@@ -732,7 +732,7 @@ public class Menu : MonoBehaviour
                         temp2.transform.parent = Items.transform;
                         string[] tempwords = temp.Split(' ');
                         temp2.transform.position = new Vector3(float.Parse(tempwords[0]), float.Parse(tempwords[1]), float.Parse(tempwords[2]));
-                        temp2.transform.rotation = new Quaternion(float.Parse(tempwords[3]), float.Parse(tempwords[4]), float.Parse(tempwords[5]), 0);
+                        temp2.transform.eulerAngles = new Vector3(float.Parse(tempwords[3]), float.Parse(tempwords[4]), float.Parse(tempwords[5]));
                         temp2.AddComponent<MeshFilter>();
                         temp2.GetComponent<MeshFilter>().mesh = mesh;
                         temp2.AddComponent<MeshRenderer>();
@@ -791,7 +791,7 @@ public class Menu : MonoBehaviour
                 }
                 else
                 {
-                    sw.WriteLine(item.position.x + " " + item.position.y + " " + item.position.z + " " + item.rotation.x + " " + item.rotation.y + " " + item.rotation.z);
+                    sw.WriteLine(item.position.x + " " + item.position.y + " " + item.position.z + " " + item.rotation.eulerAngles.x + " " + item.rotation.eulerAngles.y + " " + item.rotation.eulerAngles.z);
                 }
             }
         }
@@ -807,7 +807,7 @@ public class Menu : MonoBehaviour
         // The "Player 1" header matches the loader's "Name count" format, with one data line
         // following.
         sw.WriteLine("Player 1\n" + Player.transform.position.x + " " + Player.transform.position.y + " " + Player.transform.position.z + " " +
-            Player.transform.rotation.x + " " + Player.transform.rotation.y + " " + Player.transform.rotation.z);
+            Player.transform.rotation.eulerAngles.x + " " + Player.transform.rotation.eulerAngles.y + " " + Player.transform.rotation.eulerAngles.z);
 
         sw.Close();
     }
@@ -853,6 +853,11 @@ public class Menu : MonoBehaviour
 
     public void Update()
     {
+        // Nothing below exists until LoadGame has run.
+        if (InventoryMenu == null)
+        {
+            return;
+        }
         // Escape has two roles. While the notebook is open it saves the notebook and resumes play;
         // otherwise it opens the pause menu.
         if (Input.GetKeyDown(KeyCode.Escape))
@@ -867,14 +872,14 @@ public class Menu : MonoBehaviour
                 StreamWriter sw = new StreamWriter(path);
                 // The notebook is written only here, on Escape. Leaving through the pause menu
                 // does not save it.
-                sw.WriteLine(EditBlock.GetComponent<InputField>().text);
+                sw.Write(EditBlock.GetComponent<InputField>().text);
                 sw.Close();
                 InventoryMenu.SetActive(false);
                 isInventoryActive = false;
                 ContinueGame();
             }
         }
-        // Q works at any time once LoadGame has run. Before that, InventoryMenu is still null.
+        // Q works at any time once LoadGame has run.
         if(Input.GetKeyDown(KeyCode.Q))
         {
             viewInventory(true);

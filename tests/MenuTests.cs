@@ -13,6 +13,9 @@ public class MenuTests : GameTest
         Assert.Equal(1920, panel.sizeDelta.x);
         Assert.Equal(1080, panel.sizeDelta.y);
         Assert.Contains(PlayerLoop.sceneObjects, o => o.GetComponent<RawImage>() != null && o.GetComponent<RawImage>().texture.name == "logo");
+
+        Run("key Escape", "key Q");
+        Assert.Empty(PlayerLoop.log);
     }
 
     [Fact]
@@ -86,14 +89,18 @@ public class MenuTests : GameTest
         Assert.DoesNotContain("[button] CONTINUE", Host.UiTexts());
 
         GameObject.Find("GeneratedObjects").transform.FindChild("Door").Cast<Transform>().First().position = new Vector3(5, 0, 7);
+        GameObject.Find("GeneratedObjects").transform.FindChild("Crate").Cast<Transform>().First().eulerAngles = new Vector3(0, 45, 0);
+        GameObject.Find("RigidBodyFPSController").transform.eulerAngles = new Vector3(0, 90, 0);
         Run("move 1 2 3", "key Escape", "click SAVE AND QUIT");
         Assert.Null(GameObject.Find("GeneratedObjects"));
         Assert.Contains("[button] Play", Host.UiTexts());
-        Assert.Equal("Player 1\n1 2 3 0 0 0\n", ReadData("player.txt"));
-        Assert.Equal(level.Replace("4 0 6 20 90", "5 0 7 20 90"), ReadData("gameData.txt"));
+        Assert.Equal("Player 1\n1 2 3 0 90 0\n", ReadData("player.txt"));
+        level = level.Replace("4 0 6 20 90", "5 0 7 20 90").Replace("3 0.5 -3 0 0 0", "3 0.5 -3 0 45 0");
+        Assert.Equal(level, ReadData("gameData.txt"));
 
         Run("click Play", "key Escape", "click SAVE AND QUIT");
-        Assert.Equal(level.Replace("4 0 6 20 90", "5 0 7 20 90"), ReadData("gameData.txt"));
+        Assert.Equal(level, ReadData("gameData.txt"));
+        Assert.Equal("Player 1\n1 2 3 0 90 0\n", ReadData("player.txt"));
     }
 
     [Fact]
@@ -111,7 +118,7 @@ public class MenuTests : GameTest
         Assert.Equal(height + (1080 - 30) / 20, block.sizeDelta.y);
 
         Run("key Escape");
-        Assert.Equal("Door ids and codes found so far:\nA1 - ?\nB2 - 0000\n\n", ReadData("textBlock.txt"));
+        Assert.Equal("Door ids and codes found so far:\nA1 - ?\nB2 - 0000\n", ReadData("textBlock.txt"));
         Assert.False(notebook.activeInHierarchy);
         Assert.Equal(1, Time.timeScale);
     }

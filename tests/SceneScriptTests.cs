@@ -7,6 +7,8 @@ public class SceneScriptTests : GameTest
     [Fact]
     public void LockedDoorTakesKeypadCodeAndUnlocksOnlyOnTheRightOne()
     {
+        WriteData("gameData.txt", ReadData("gameData.txt").Replace("false 0000", "true 4321"));
+        Host.Build();
         Run("click Play", "enter Trigger");
         DoorOpen door = Find<DoorOpen>("Trigger");
         Assert.Equal("A1", door.DoorID);
@@ -22,6 +24,7 @@ public class SceneScriptTests : GameTest
         Assert.Contains("Box (x:860, y:515, width:200, height:50): 4321", PlayerLoop.draws);
         Run("key Return");
         Assert.False(door.Lock);
+        Assert.True(GameObject.Find("GeneratedObjects").transform.FindChild("Door").Cast<Transform>().Last().FindChild("Trigger").GetComponent<DoorOpen>().Lock);
         Assert.Equal(new[] { "Trigger: AudioSource plays electric_door_opening_2 at volume 0.7", "DoorLeft: Animator trigger Open", "DoorRight: Animator trigger Open" }, PlayerLoop.log.TakeLast(3));
 
         Run("exit Trigger");
@@ -32,7 +35,15 @@ public class SceneScriptTests : GameTest
     [Fact]
     public void UnlockedDoorOpensOnEnterAndClosesOnExit()
     {
+        GameObject own = new GameObject("OwnDoor");
+        Animator animator = own.AddComponent<Animator>();
+        DoorOpen fallback = own.AddComponent<DoorOpen>();
+        DoorOpen assigned = new GameObject("AssignedDoor").AddComponent<DoorOpen>();
+        assigned.animator = animator;
         Run("click Play", "move -8 1 5", "enter Trigger");
+        Assert.Same(animator, fallback.animator);
+        Assert.Same(animator, assigned.animator);
+        Assert.DoesNotContain(PlayerLoop.log, l => l.Contains("No animator"));
         Assert.Equal("B2", Find<DoorOpen>("Trigger").DoorID);
         Assert.Equal(new[] { "DoorLeft: Animator trigger Open", "DoorRight: Animator trigger Open", "Trigger: AudioSource plays electric_door_opening_2 at volume 0.7" }, PlayerLoop.log.TakeLast(3));
 
