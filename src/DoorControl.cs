@@ -9,7 +9,7 @@ public class DoorControl : MonoBehaviour {
 	void Start () {
 	    
         // popUpBox is built here but never read again in this class.
-        box = new popUpBox(1, 2);
+        box = new popUpBox(popUpBox.NOTIFICATION, popUpBox.SUCCESS);
 	}
 
     void OnGUI()

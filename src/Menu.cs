@@ -365,7 +365,7 @@ public class Menu : MonoBehaviour
         MainOptions[2].GetComponent<Button>().onClick.AddListener(
         () =>
         {
-            popUpBox QuitBox = new popUpBox(2, 0);
+            popUpBox QuitBox = new popUpBox(popUpBox.QUIT, popUpBox.BASIC);
         }
         );
     }

@@ -91,10 +91,9 @@ public class MissionCompleteScreen : MonoBehaviour {
 			button [i].AddComponent<MenuTriggers> ();
 				}
 
-		// Arguments match popUpBox.QUIT and popUpBox.BASIC; the cursor is unlocked so the dialog
-		// can be clicked.
+		// The cursor is unlocked so the dialog can be clicked.
 		button[0].GetComponent<Button>().onClick.AddListener(() => {
-						popUpBox popup = new popUpBox (2, 0);   
+						popUpBox popup = new popUpBox (popUpBox.QUIT, popUpBox.BASIC);   
 						Screen.lockCursor = false;
 
 				});
