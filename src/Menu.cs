@@ -655,7 +655,7 @@ public class Menu : MonoBehaviour
                         string temp = sr.ReadLine();
                         string[] tempwords = temp.Split(' ');
 
-                        GameObject instDoor = Instantiate(DoorPrefab, Items.transform) as GameObject;
+                        GameObject instDoor = Instantiate(DoorPrefab, Items.transform);
                         instDoor.transform.position = new Vector3(
                             float.Parse(tempwords[0]),
                             float.Parse(tempwords[1]),
@@ -692,7 +692,7 @@ public class Menu : MonoBehaviour
                         string temp = sr.ReadLine();
                         string[] tempwords = temp.Split(' ');
 
-                        GameObject instObj = Instantiate(PlanePrefab, Items.transform) as GameObject;
+                        GameObject instObj = Instantiate(PlanePrefab, Items.transform);
                         instObj.transform.position = new Vector3(
                             float.Parse(tempwords[0]),
                             float.Parse(tempwords[1]),
@@ -762,13 +762,13 @@ public class Menu : MonoBehaviour
         {
             // The header count is the live child count, so objects removed at runtime are left out
             // of the file.
-            sw.WriteLine(Group.name + " " + Group.transform.childCount);
+            sw.WriteLine(Group.name + " " + Group.childCount);
 
             foreach (Transform item in Group)
             {
                 if (Group.name == "Door")
                 {
-                    string val = item.transform.FindChild("Trigger").gameObject.GetComponent<DoorOpen>().Lock ? "true" : "false";
+                    string val = item.FindChild("Trigger").gameObject.GetComponent<DoorOpen>().Lock ? "true" : "false";
 
                     // Field order must match the Door loader: position, Euler angles, scale, lock,
                     // password, id.
@@ -776,8 +776,8 @@ public class Menu : MonoBehaviour
                         item.position.x + " " + item.position.y + " " + item.position.z + " " +
                         item.rotation.eulerAngles.x + " " + item.rotation.eulerAngles.y + " " + item.rotation.eulerAngles.z + " " +
                         item.localScale.x + " " + item.localScale.y + " " + item.localScale.z + " " +
-                        val + " " + item.transform.FindChild("Trigger").gameObject.GetComponent<DoorOpen>().curPassword + " " +
-                        item.transform.FindChild("Trigger").gameObject.GetComponent<DoorOpen>().DoorID
+                        val + " " + item.FindChild("Trigger").gameObject.GetComponent<DoorOpen>().curPassword + " " +
+                        item.FindChild("Trigger").gameObject.GetComponent<DoorOpen>().DoorID
                     );
                 }
                 else if (Group.name == "Plane")

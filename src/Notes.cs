@@ -27,7 +27,7 @@ public GameObject Player;
 	// Update is called once per frame
 	void Update () {
 		// Kept in a field so OnGUI can use the same distance for the prompt.
-		dist = Vector3.Distance (Player.gameObject.transform.position, gameObject.transform.position);
+		dist = Vector3.Distance (Player.transform.position, gameObject.transform.position);
 		if (dist <= minDist) {
 			if(Input.GetKeyDown(KeyCode.E))
 			{

@@ -24,13 +24,13 @@ public class lifts :  MonoBehaviour  {
 	void OnTriggerStay(Collider other){
 
 		if (Input.GetKey(KeyCode.F5)) {
-						player.transform.transform.position = new Vector3 (player.transform.transform.position.x, position [0], player.transform.transform.position.z);
+						player.transform.position = new Vector3 (player.transform.position.x, position [0], player.transform.position.z);
 				}
 		if (Input.GetKey(KeyCode.F6)) {
-			player.transform.transform.position = new Vector3 (player.transform.transform.position.x, position [1], player.transform.transform.position.z);
+			player.transform.position = new Vector3 (player.transform.position.x, position [1], player.transform.position.z);
 		}
 		if (Input.GetKey(KeyCode.F7)) {
-			player.transform.transform.position = new Vector3 (player.transform.transform.position.x, position [2], player.transform.transform.position.z);
+			player.transform.position = new Vector3 (player.transform.position.x, position [2], player.transform.position.z);
 		}
 
 	}

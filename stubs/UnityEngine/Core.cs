@@ -76,7 +76,6 @@ namespace UnityEngine
         internal bool isPrefab, destroyed;
         public int layer;
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get; private set; } = true;
 
         public GameObject() : this("New Game Object") { }
