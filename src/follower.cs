@@ -75,7 +75,7 @@ public class follower : MonoBehaviour {
 	void OnTriggerExit(){
 		sledovanie = false;
 	}
-	void OnCollisoinEnter(Collision col){
+	void OnCollisionEnter(Collision col){
 
 		if (col.gameObject.name == "player") {
 
