@@ -50,8 +50,8 @@ public class DoorOpen : MonoBehaviour
         }
         else
         {
-            // A locked door shows the cursor so the code can be typed; exit hides it again.
-            menu.hiddeCursor(false);
+            // A locked door hides the crosshair while the code is typed; exit shows it again.
+            menu.showCursor(false);
         }
     }
 
@@ -65,8 +65,8 @@ public class DoorOpen : MonoBehaviour
             animator.SetTrigger(onTriggerExit);
             animator2.SetTrigger(onTriggerExit);
         }
-        // Runs even when the door opened, so the cursor is always hidden on leaving.
-        menu.hiddeCursor(true);
+        // Runs even when the door opened, so the crosshair always comes back on leaving.
+        menu.showCursor(true);
         dnu = false;
     }
     void OnGUI()

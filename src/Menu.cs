@@ -446,7 +446,7 @@ public class Menu : MonoBehaviour
         Cur.AddComponent<Image>();
         Cur.GetComponent<Image>().sprite = (Sprite)Resources.Load("cur", typeof(Sprite));
         // The crosshair sits at the screen centre and is toggled by PauseGame, ContinueGame and
-        // hiddeCursor.
+        // showCursor.
         Cur.layer = 31;
         Cur.SetActive(true);
 
@@ -822,9 +822,9 @@ public class Menu : MonoBehaviour
     /// <summary>
     /// Shows the crosshair when passed true and hides it when passed false.
     /// </summary>
-    public void hiddeCursor(bool x)
+    public void showCursor(bool show)
     {
-        Cur.SetActive(x);
+        Cur.SetActive(show);
     }
 
     /// <summary>

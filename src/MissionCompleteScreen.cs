@@ -42,20 +42,20 @@ public class MissionCompleteScreen : MonoBehaviour {
 		QuitMenu.layer = 0;
 
 
-		GameObject Text = new GameObject ();
-		Text.name = "Title";
-		Text.transform.parent = QuitMenu.transform;
-		Text.AddComponent<RectTransform>();
+		GameObject Title = new GameObject ();
+		Title.name = "Title";
+		Title.transform.parent = QuitMenu.transform;
+		Title.AddComponent<RectTransform>();
 		// Title sits at three quarters of the height: on 1080 high, y = 810, box 216 high, font
 		// 206.
-		Text.GetComponent<RectTransform>().position = new Vector2 (Screen.width/2,Screen.height*3/4);
-		Text.GetComponent<RectTransform>().sizeDelta = new Vector2 (Screen.width,Screen.height/5);
-		Text.AddComponent<Text>();
-		Text.GetComponent<Text>().text = "MISSION COMPLETE";
-		Text.GetComponent<Text>().color = Color.white;
-		Text.GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
-		Text.GetComponent<Text>().font = textFont;
-		Text.GetComponent<Text>().fontSize = Screen.height/5 - 10;
+		Title.GetComponent<RectTransform>().position = new Vector2 (Screen.width/2,Screen.height*3/4);
+		Title.GetComponent<RectTransform>().sizeDelta = new Vector2 (Screen.width,Screen.height/5);
+		Title.AddComponent<Text>();
+		Title.GetComponent<Text>().text = "MISSION COMPLETE";
+		Title.GetComponent<Text>().color = Color.white;
+		Title.GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
+		Title.GetComponent<Text>().font = textFont;
+		Title.GetComponent<Text>().fontSize = Screen.height/5 - 10;
 
 
 
