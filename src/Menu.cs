@@ -591,7 +591,7 @@ public class Menu : MonoBehaviour
 
         path = "./dir/textBlock.txt";
         string str = string.Empty;
-        int x = 0;
+        int lineCount = 0;
 
         using (StreamReader sr = File.OpenText(path))
         {
@@ -602,14 +602,14 @@ public class Menu : MonoBehaviour
                 // Every line read is re-joined with "\n", so the text always ends with a newline
                 // when the file is not empty.
                 str += s + "\n";
-                x++;
+                lineCount++;
             }
         }
 
         // The content height is one line height per line read. For example, 40 lines at a height
         // of 1080 give 40 * 1050 / 20 = 2100. An empty file gives a height of 0.
-        EditBlock.GetComponent<RectTransform>().sizeDelta = new Vector2(Screen.width / 2 - 20, x * (Screen.height - 30) / 20);
-        TextToEdit.GetComponent<RectTransform>().sizeDelta = new Vector2(Screen.width / 2 - 20, x * (Screen.height - 30) / 20);
+        EditBlock.GetComponent<RectTransform>().sizeDelta = new Vector2(Screen.width / 2 - 20, lineCount * (Screen.height - 30) / 20);
+        TextToEdit.GetComponent<RectTransform>().sizeDelta = new Vector2(Screen.width / 2 - 20, lineCount * (Screen.height - 30) / 20);
         EditBlock.GetComponent<InputField>().textComponent = TextToEdit.GetComponent<Text>();
         // Enter inserts a newline instead of submitting, which is what Update relies on to grow
         // the box.
@@ -728,20 +728,20 @@ public class Menu : MonoBehaviour
                     for (int i = 0; i < Int32.Parse(words[1]); i++)
                     {
                         string temp = sr.ReadLine();
-                        GameObject temp2 = new GameObject();
-                        temp2.transform.parent = Items.transform;
+                        GameObject prop = new GameObject();
+                        prop.transform.parent = Items.transform;
                         string[] tempwords = temp.Split(' ');
-                        temp2.transform.position = new Vector3(float.Parse(tempwords[0]), float.Parse(tempwords[1]), float.Parse(tempwords[2]));
-                        temp2.transform.eulerAngles = new Vector3(float.Parse(tempwords[3]), float.Parse(tempwords[4]), float.Parse(tempwords[5]));
-                        temp2.AddComponent<MeshFilter>();
-                        temp2.GetComponent<MeshFilter>().mesh = mesh;
-                        temp2.AddComponent<MeshRenderer>();
-                        temp2.GetComponent<MeshRenderer>().material = def;
-                        temp2.AddComponent<Rigidbody>();
-                        temp2.AddComponent<MeshCollider>();
+                        prop.transform.position = new Vector3(float.Parse(tempwords[0]), float.Parse(tempwords[1]), float.Parse(tempwords[2]));
+                        prop.transform.eulerAngles = new Vector3(float.Parse(tempwords[3]), float.Parse(tempwords[4]), float.Parse(tempwords[5]));
+                        prop.AddComponent<MeshFilter>();
+                        prop.GetComponent<MeshFilter>().mesh = mesh;
+                        prop.AddComponent<MeshRenderer>();
+                        prop.GetComponent<MeshRenderer>().material = def;
+                        prop.AddComponent<Rigidbody>();
+                        prop.AddComponent<MeshCollider>();
                         // Convex is set because the object also has a Rigidbody, and a non-convex
                         // MeshCollider cannot be used on a moving body.
-                        temp2.GetComponent<MeshCollider>().convex = true;
+                        prop.GetComponent<MeshCollider>().convex = true;
                     }
                 }
             }
